@@ -76,11 +76,11 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         /// パス　余白処理
         /// </summary>
         /// <param name="type">リストタイプ</param>
-        /// <param name="_masterDataFromCS5">CS5で取得するか</param>
-        /// <param name="_makerMasterPath">マスタディレクトリの指定を行うかどうか</param>
-        /// <param name="_nameFilePath">名称管理XMLファイル名の指定を行うかどうか</param>
+        /// <param name="masterPathFlag">CS5で取得するか</param>
+        /// <param name="makerFlag">マスタディレクトリの指定を行うかどうか</param>
+        /// <param name="nameListFlag">名称管理XMLファイル名の指定を行うかどうか</param>
         /// <returns>生成パス</returns>
-        public static string GetMasterDataPath(EnumNameListType type, bool _masterDataFromCS5, bool _makerMasterPath, bool _nameFilePath)
+        public static string GetMasterDataPath(EnumNameListType type, bool masterPathFlag, bool makerFlag = false, bool nameListFlag = false)
         {
 			var path = "";
 			// This is the name file for every type except ExposureParam and InputIPP, which
@@ -90,9 +90,9 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 			// The caller's argument is always overwritten here, so only the static LicenseType
 			// decides the folder. A CS5 licence selects the "CS3" folder and any other licence
 			// selects "CS2".
-			_masterDataFromCS5 = LicenseType == LicenseType.CS5;
+			masterPathFlag = LicenseType == LicenseType.CS5;
 
-            path = string.Format("{0}{1}{2}", ROOT_PATH, PATH_MST, _masterDataFromCS5 ? "CS3" : "CS2");
+            path = string.Format("{0}{1}{2}", ROOT_PATH, PATH_MST, masterPathFlag ? "CS3" : "CS2");
 	 
 			// The Fmt, Gmt, Ovr and Ppm folders do not match the enum names, so keep this mapping
 			// in step with the folder layout on disk.
@@ -145,7 +145,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 			}
 			// An empty MakerMaster segment still leaves the "/" separator, so a false flag yields
 			// a path ending in "/" rather than an unterminated folder name.
-			path = string.Format("{0}{1}/{2}", path, _makerMasterPath ? "MakerMaster" : "", _nameFilePath ? nameFile : "");
+			path = string.Format("{0}{1}/{2}", path, makerFlag ? "MakerMaster" : "", nameListFlag ? nameFile : "");
 
 			return path;
         }

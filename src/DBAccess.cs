@@ -5,11 +5,7 @@ using System.Data.OleDb;
 
 using Dradevio.Consoles.Extenders.Interfaces;
 using Dradevio.Consoles.DataAccessors.Datas.Orders;
-using Dradevio.Consoles.DataAccessors.Search.DicomDB;
-using Dradevio.Consoles.DataAccessors.Constants.Settings.DicomExtender;
-using Dradevio.Consoles.DataAccessors.Constants.Orders.DatabaseAccessor;
 
-using Dradevio.Consoles.DataAccessors.MoveImageCurveDataExtender;
 
 
 namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender

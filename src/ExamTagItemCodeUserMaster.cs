@@ -1,4 +1,3 @@
-using Dradevio.Consoles.DataAccessors.Constants.Orders.Settings;
 
 namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 {

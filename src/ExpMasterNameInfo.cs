@@ -1,11 +1,8 @@
 using System;
 
 using Dradevio.Platform.Frameworks.Datas;
-using Dradevio.Platform.Frameworks.Types;
 
-using Dradevio.Consoles.DataAccessors.Datas.Settings;
 using Dradevio.Consoles.DataAccessors.Datas.Orders;
-using Dradevio.Consoles.DataAccessors.Constants.Setting;
 using Dradevio.Consoles.Extenders.Interfaces;
 
 namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender

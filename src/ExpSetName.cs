@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Dradevio.Consoles.DataAccessors.Constants.Settings.ExamTag;
 
 namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 {

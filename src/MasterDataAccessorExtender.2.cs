@@ -6,7 +6,7 @@ using Dradevio.Consoles.DataAccessors.Datas.Orders;
 using Dradevio.Consoles.Extenders.Interfaces;
 using Dradevio.Platform.Frameworks.Creators;
 using Dradevio.Platform.Frameworks.Datas;
-using Platform;
+using static Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender.Platform;
 
 namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 {

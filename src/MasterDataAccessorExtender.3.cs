@@ -4,7 +4,6 @@ using System.Linq;
 using Dradevio.Platform.Frameworks.Datas;
 using Dradevio.Platform.Frameworks.Creators;
 using Dradevio.Consoles.DataAccessors.Datas.Orders;
-using Dradevio.Consoles.DataAccessors.Models;
 
 namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 {

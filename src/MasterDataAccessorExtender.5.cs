@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Dradevio.Consoles.DataAccessors.Datas.Orders;
-using Dradevio.Consoles.Extenders.Utils;
-using Dradevio.Platform.Frameworks.Log;
 using Dradevio.Platform.Frameworks.Datas;
 using Dradevio.Platform.Frameworks.Creators;
 

@@ -22,7 +22,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         /// is true only when the group holds at least one set key entry; a null or empty group
         /// leaves it false.
         /// </summary>
-        private bool OnShiftGroupSetKeyIds(ref Platform.Frameworks.Datas.DataSource grpSetkeyDS, string groupSetKey, int setKeyVariant)
+        private bool OnShiftGroupSetKeyIds(ref Dradevio.Platform.Frameworks.Datas.DataSource grpSetkeyDS, string groupSetKey, int setKeyVariant)
         {
             bool ret = false;
             if (null != grpSetkeyDS)
@@ -32,10 +32,10 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                 idgs.GroupSetKeyId = groupSetKey;
                 if (null != ds)
                 {
-                    List<Platform.Frameworks.Datas.DataSource> setkeyDS = ds.GetDataSourceList("DataSourceSetKeyNumber");
+                    List<Dradevio.Platform.Frameworks.Datas.DataSource> setkeyDS = ds.GetDataSourceList("DataSourceSetKeyNumber");
                     if ((null != setkeyDS) && (0 < setkeyDS.Count))
                     {
-                        foreach (Platform.Frameworks.Datas.DataSource reSetKeyds in setkeyDS)
+                        foreach (Dradevio.Platform.Frameworks.Datas.DataSource reSetKeyds in setkeyDS)
                         {
                         	ISetKeyNumber reIsetkeyds = reSetKeyds as ISetKeyNumber;
                             if(null != reIsetkeyds)
@@ -158,11 +158,11 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                         SetKeyNumber ds = numDS as SetKeyNumber;
                         if (null != ds)
                         {
-                            List<Platform.Frameworks.Datas.DataSource> cOndKeydsList = ds.GetDataSourceList("DataSourceConditionKeyNumber");
+                            List<Dradevio.Platform.Frameworks.Datas.DataSource> cOndKeydsList = ds.GetDataSourceList("DataSourceConditionKeyNumber");
                             // All existing condition keys are dropped first, so the stored list
                             // ends up equal to conditionKeyList in its order.
                             ds.RemoveAllDataSource("DataSourceConditionKeyNumber");
-                            List<Platform.Frameworks.Datas.DataSource> DSList = new List<Platform.Frameworks.Datas.DataSource>();
+                            List<Dradevio.Platform.Frameworks.Datas.DataSource> DSList = new List<Dradevio.Platform.Frameworks.Datas.DataSource>();
                             foreach (IConditionKeyNumber numberds in conditionKeyList)
                             {
                                 // Each entry is stored as a new ConditionKeyNumber holding only
@@ -171,7 +171,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                                 CondK.ConditionKeyId = numberds.ConditionKeyId;
                                 CondK.ConditionKeyGroupName = numberds.ConditionKeyGroupName;
                                 CondK.ConditionKeyName = numberds.ConditionKeyName;
-                                Platform.Frameworks.Datas.DataSource parentDS = CondK;
+                                Dradevio.Platform.Frameworks.Datas.DataSource parentDS = CondK;
                                 ds.AddDataSource("DataSourceConditionKeyNumber", parentDS);
                             }
                         }
@@ -202,10 +202,10 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                         SetKeyNumber ds = setKeyDS as SetKeyNumber;
                         if (null != ds)
                         {
-                            List<Platform.Frameworks.Datas.DataSource> dataSourceList = ds.GetDataSourceList("DataSourceConditionKeyNumber");
+                            List<Dradevio.Platform.Frameworks.Datas.DataSource> dataSourceList = ds.GetDataSourceList("DataSourceConditionKeyNumber");
                             if ((null != dataSourceList) && (0 < dataSourceList.Count))
                             {
-                                foreach (Platform.Frameworks.Datas.DataSource condDS in dataSourceList)
+                                foreach (Dradevio.Platform.Frameworks.Datas.DataSource condDS in dataSourceList)
                                 {
                                     IConditionKeyNumber condkDS = condDS as IConditionKeyNumber;
                                     // Entries that are not condition keys, or that have no id, are
@@ -251,14 +251,14 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                         SetKeyNumber ds = setKeyDS as SetKeyNumber;
                         if (null != ds)
                         {
-                            List<Platform.Frameworks.Datas.DataSource> dataSourceList = ds.GetDataSourceList("DataSourceConditionKeyNumber");
+                            List<Dradevio.Platform.Frameworks.Datas.DataSource> dataSourceList = ds.GetDataSourceList("DataSourceConditionKeyNumber");
                             if ((null != dataSourceList) && (0 < dataSourceList.Count))
                             {
-                                Platform.Frameworks.Datas.DataSource work = null;
+                                Dradevio.Platform.Frameworks.Datas.DataSource work = null;
                                 // This count is taken before the removal, so it is the number of
                                 // condition keys the set key had before the delete.
                                 workSetKeyNum = dataSourceList.Count;
-                                foreach (Platform.Frameworks.Datas.DataSource condDS in dataSourceList)
+                                foreach (Dradevio.Platform.Frameworks.Datas.DataSource condDS in dataSourceList)
                                 {
                                     IConditionKeyNumber condkDS = condDS as IConditionKeyNumber;
                                     if (null != condkDS)
@@ -301,7 +301,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         /// </summary>
         /// <param name="filePath">IHDファイルパス</param>
         /// <param name="dicomDataSource">取得したIHB型のデータ構造</param>		
-        private Result LoadIHDFile(string filePath, out Platform.Frameworks.Datas.DataSource dicomDataSource)
+        private Result LoadIHDFile(string filePath, out Dradevio.Platform.Frameworks.Datas.DataSource dicomDataSource)
         {
             dicomDataSource = null;
             Result result = Result.NullReferenceError;
@@ -340,7 +340,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         private Result ReadDicomData<DicomIfType>(
             EnumNameListType type,
             string itemKey,
-            out Platform.Frameworks.Datas.DataSource dicomDataSource
+            out Dradevio.Platform.Frameworks.Datas.DataSource dicomDataSource
             )
         {
             string dicomFilePath = ConstMasterFileData.GetMasterDataPath(type, true, false, false);
@@ -367,14 +367,14 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                 // if that type is not a DicomIfType.
                 DicomIfType dicomData = (DicomIfType)
                     Activator.CreateInstance(GetDicomTypeInfo(type));
-                dicomDataSource = dicomData as Platform.Frameworks.Datas.DataSource;
+                dicomDataSource = dicomData as Dradevio.Platform.Frameworks.Datas.DataSource;
 
                 result = _DicomExtender.DicomFileRead(strFilePath, GetDicomTypeInfo(type), _typeDictionaryList4Read[type], ref dicomDataSource);
             }
             return result;
         }
 
-        private Result ReadDicomData<DicomIfType>(EnumNameListType type, string rootPath, string codeValue, out Platform.Frameworks.Datas.DataSource dataSource)
+        private Result ReadDicomData<DicomIfType>(EnumNameListType type, string rootPath, string codeValue, out Dradevio.Platform.Frameworks.Datas.DataSource dataSource)
         {
             dataSource = null;
             Result result = Result.NullReferenceError;
@@ -393,7 +393,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             if (File.Exists(strFilePath))
             {
                 DicomIfType dicomData = Activator.CreateInstance<DicomIfType>();
-                dataSource = dicomData as Platform.Frameworks.Datas.DataSource;
+                dataSource = dicomData as Dradevio.Platform.Frameworks.Datas.DataSource;
                 // When the file does not exist, dataSource stays null and NullReferenceError is
                 // returned.
                 result = _DicomExtender.DicomFileRead(strFilePath, typeof(DicomIfType), _typeDictionaryList4Read[type], ref dataSource);
@@ -406,7 +406,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         /// <param name="type">マスターデータ種別</param>
         /// <param name="itemKey">読み込むデータのキー</param>
         /// <param name="dataSource">取得結果</param>
-        public Result GetDicomData(EnumNameListType type, string itemKey, out Platform.Frameworks.Datas.DataSource dataSource)
+        public Result GetDicomData(EnumNameListType type, string itemKey, out Dradevio.Platform.Frameworks.Datas.DataSource dataSource)
         {
             dataSource = null;
             string dicomFilePath = ConstMasterFileData.GetMasterDataPath(type, true, false, false);

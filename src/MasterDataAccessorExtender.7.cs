@@ -4,13 +4,9 @@ using System.Data.SqlTypes;
 using System.Data.Sql;
 using System.Data.SqlClient;
 
-using Dradevio.PlatformCore.DataAccess;
-using Dradevio.PlatformCore.Extenders;
 
 using Dradevio.Consoles.Extenders.Interfaces;
 using Dradevio.Consoles.DataAccessors.Datas.Orders;
-using Dradevio.Consoles.Extenders.Io;
-using Dradevio.Consoles.DataAccessors.Datas.MasterData;
 using Dradevio.Consoles.DataAccessors.Datas.Orders.HeaderDetailStructure;
 
 namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender

@@ -5,10 +5,8 @@ using System.Data;
 
 using Dradevio.Consoles.Extenders.Interfaces;
 using Dradevio.Platform.Frameworks.Datas;
-using Dradevio.Platform.Frameworks.Events;
 using Dradevio.Platform.Frameworks.Creators;
 using Dradevio.Consoles.DataAccessors.Datas;
-using Dradevio.Consoles.DataAccessors.IDicomFileIOExtender;
 using Dradevio.Consoles.DataAccessors.Datas.Orders.HeaderDetailStructure;
 
 
@@ -19,8 +17,6 @@ using Dradevio.Consoles.DataAccessors.Datas.Orders;
 
 using Dradevio.Platform.Frameworks.Exceptions;
 
-using Dradevio.Platform.Frameworks.Properties;
-using Dradevio.Consoles.DataAccessors.DataAccessorData;
 
 
 

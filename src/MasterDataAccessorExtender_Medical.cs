@@ -8,7 +8,6 @@ using Dradevio.Platform.Frameworks.Creators;
 using Dradevio.Platform.Frameworks.Interfaces;
 using Dradevio.Consoles.Extenders.Interfaces;
 using Dradevio.Consoles.DataAccessors.Datas.Orders;
-using Dradevio.Platform.IO.DicomFrameworks; 
 
 namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 {
