@@ -500,15 +500,14 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             Result result = Result.Failure;
             try
             {
-                // ExpList must already be created by the ExpName constructor, otherwise Clear
-                // throws and the method returns Failure.
                 ExpName expName = new ExpName(); // creating expName instance
-                expName.ExpList.Clear();
-                SortedList<string, IExpMasterNameInfo> expMasterList = (userMaster as Dradevio.Consoles.Extenders.Interfaces.IExpMasterNameInfoList).masterNameInfoList;
-                foreach (var expInfo in expMasterList)// extraction of the whole datas stored by IExpMasterNameInfoList
+                expName.ExpList = new List<Exp>();
+                SortedList<string, IExpMasterNameInfo> expMasterList = (userMaster as MasterNameInfoList<IExpMasterNameInfo>).masterNameInfoList;
+                foreach (var expInfo in expMasterList)// extraction of the whole datas stored by the list LoadMasterNamesLists hands out
                 {
                     Exp exp = new Exp();
                     exp.CodeValue = expInfo.Value.ConditionKeyId;
+                    exp.CodeMeaning = new CodeMeaning();
                     exp.CodeMeaning.GroupName = expInfo.Value.ConditionKeyGroupName;
                     exp.CodeMeaning.KeyName = expInfo.Value.ConditionKeyName;
                     expName.ExpList.Add(exp);
