@@ -75,9 +75,9 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                     // setKeyGroupLow, as GetMoveStartEndSetKeyID filled them.
                     if (groupSetKeyId >= setKeyGroupHigh && groupSetKeyId <= setKeyGroupLow)
                     {
-                        // Only the key whose id equals groupSetKeyId1 is changed. Its set keys
+                        // Every key in range except the moved one is changed. Its set keys
                         // shift by 6 × moveVariant, and then its own id shifts by moveVariant.
-                        if (key.GroupSetKeyId == groupSetKeyId1)
+                        if (key.GroupSetKeyId != groupSetKeyId1)
                         {
                             // The set keys are shifted before the group id changes, because
                             // OnMoveGroupSetKeyIds looks the group up by its current id. For

@@ -51,6 +51,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         private UserMasterKeySet _umOriginalKeySetParent = null;
         // 各マスタ毎のXmlRootObject
         private ExpSetRoot _xmlExpSetRoot = null;
+        private ExpName _xmlExpName = null;
 
         // IDicomFileIOExtenderクラス
         private IDicomFileIOExtender _DicomExtender = null;

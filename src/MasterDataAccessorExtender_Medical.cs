@@ -52,6 +52,25 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             exp = serializer.Deserialize(fstream) as ExpName;
             fstream.Close();
 
+            _xmlExpName = exp;
+            userMasterKeySet = CreateUserMasterKeySet();
+
+            // 処理終了時が帰りの処理
+            expMakerMasterSetKey = userMasterKeySet as DataSource;
+            // The original is a second tree built from the same files, so edits made through
+            // _umKeySetParent leave it as loaded for CancelSetKeyChanges.
+            this._umKeySetParent = userMasterKeySet as UserMasterKeySet;
+            this._umOriginalKeySetParent = CreateUserMasterKeySet();
+            return Result.Success;
+        }
+
+        /// <summary>
+        /// 読み込んだExpSet.xmlとExpName.xmlからSetKey情報を作成する
+        /// </summary>
+        private UserMasterKeySet CreateUserMasterKeySet()
+        {
+            ExpName exp = _xmlExpName;
+            IUserMasterKeySet userMasterKeySet = null;
             userMasterKeySet = new UserMasterKeySet();
             foreach (ExpSetCategory expSetCategory in _xmlExpSetRoot.ExpSetCategoryList)
             {
@@ -157,15 +176,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                 }
                 userMasterKeySet.AddOperationSetKey(operationSetKey);
             }
-
-            // 処理終了時が帰りの処理
-            expMakerMasterSetKey = userMasterKeySet as DataSource;
-            // Both fields are set to the same instance, so edits made through _umKeySetParent also
-            // change the "original". Cancelling afterwards does not restore the loaded data unless
-            // the key set was replaced rather than modified.
-            this._umKeySetParent = userMasterKeySet as UserMasterKeySet;
-            this._umOriginalKeySetParent = userMasterKeySet as UserMasterKeySet;
-            return Result.Success;
+            return userMasterKeySet as UserMasterKeySet;
         }
 
         /// <summary>
@@ -280,9 +291,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                 }
             }
 
-            // Success is returned even when no key set is loaded; ret_Result holds the Failure for
-            // that case but is not returned.
-            return Result.Success;
+            return ret_Result;
         }
 
         /// <summary>
@@ -374,9 +383,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                                                 }
 
                                                 ExpSet expSet = new ExpSet();
-                                                // The set's RISCode, filled from MappedCode on load,
-                                                // is not written back, so a saved file has no
-                                                // MappedCode from this key set.
+                                                expSet.MappedCode = setKeyNumber.RISCode;
                                                 expSet.Number = Convert.ToInt32(setKeyNumber.SetKeyId);
                                                 expSet.Name = setKeyNumber.SetKeyName;
                                                 expSet.IconNumber = setKeyNumber.IconNumber;
@@ -465,9 +472,14 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         public Result CancelSetKeyChanges()
         {
             Result ret = Result.Failure;
-            // This just restores the reference captured on load; with no prior load both fields
-            // are null and the key set becomes null.
+            // The tree built on load comes back and a new build of the loaded files becomes the
+            // original for the next cancel; with no prior load both fields are null and the key set
+            // becomes null.
             this._umKeySetParent = this._umOriginalKeySetParent;
+            if (null != this._umOriginalKeySetParent)
+            {
+                this._umOriginalKeySetParent = CreateUserMasterKeySet();
+            }
             ret = Result.Success;
 
             return ret;
