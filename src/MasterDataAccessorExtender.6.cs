@@ -310,10 +310,10 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             // returned and no file is read.
             if (null == _DicomExtender)
             {
-                result = InitDicomExtender();
-                if (result != Result.Success)
+                Result initResult = InitDicomExtender();
+                if (initResult != Result.Success)
                 {
-                    return result;
+                    return initResult;
                 }
             }
 
@@ -349,10 +349,10 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             Result result = Result.NullReferenceError;
             if (null == _DicomExtender)
             {
-                result = InitDicomExtender();
-                if (result != Result.Success)
+                Result initResult = InitDicomExtender();
+                if (initResult != Result.Success)
                 {
-                    return result;
+                    return initResult;
                 }
             }
 
@@ -380,10 +380,10 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             Result result = Result.NullReferenceError;
             if (null == _DicomExtender)
             {
-                result = InitDicomExtender();
-                if (result != Result.Success)
+                Result initResult = InitDicomExtender();
+                if (initResult != Result.Success)
                 {
-                    return result;
+                    return initResult;
                 }
             }
 
