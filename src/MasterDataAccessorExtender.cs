@@ -277,8 +277,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                 }
             }
 
-            // result is never changed from Failure, so the return value does not report whether
-            // the headers were read.
+            result = Result.Success;
             return result;
         }
 

@@ -38,9 +38,13 @@ namespace System.Data.OleDb
             Sqlite.Open();
         }
 
+        /// <summary>
+        /// A deferred transaction, as a Jet read transaction: it takes no write lock, so an
+        /// uncommitted one does not block the next connection.
+        /// </summary>
         public OleDbTransaction BeginTransaction()
         {
-            return new OleDbTransaction(Sqlite.BeginTransaction());
+            return new OleDbTransaction(Sqlite.BeginTransaction(true));
         }
     }
 
