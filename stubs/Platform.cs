@@ -174,11 +174,8 @@ namespace Dradevio.Platform.Frameworks.Infos
     {
         public InstanceInfo(string name, Type instanceType, int index, object tag)
         {
-            Name = name;
             InstanceType = instanceType;
         }
-
-        public string Name { get; private set; }
 
         public Type InstanceType { get; private set; }
     }
