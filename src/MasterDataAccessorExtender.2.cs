@@ -36,8 +36,8 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 
                 Dictionary<string, Type> basicTypeDic = null;
                 // Only keys listed for this master type in the write dictionary are copied. A type
-                // with no entry makes the indexer throw, and the catch below then ends the call
-                // with the target possibly unchanged or half filled.
+                // with no entry makes the indexer throw, and the catch below then logs it and ends
+                // the call with the target possibly unchanged or half filled.
                 basicTypeDic = _typeDictionaryList4Write[type];
 
                 foreach( var key in basicTypeDic.Keys )
@@ -61,7 +61,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                         // When the source has no item, the key is left empty.
                         setDataSource.RemoveAllDataSource("00082218");
                         // The source must really be a BodyParts here. Any other type throws an
-                        // InvalidCastException, which the outer catch swallows.
+                        // InvalidCastException, which the outer catch logs.
                         var exiAntimerge = (((BodyParts)(getDataSource)).EXIantmrgn) as DataSource;
                         if (exiAntimerge != null)
                         {
@@ -195,8 +195,12 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                         break;
                 }
             }
-            catch (Exception)
+            catch (Exception exp)
             {
+                var exception = (exp.InnerException != null) ? exp.InnerException : exp;
+                var message = string.Format("SetDicomData failed　[{0}][{1}]", exception.GetType().FullName, exception.Message);
+                var debugMessage = string.Format("SetDicomData failed　[{0}]: type-[{1}]", exp.GetType().FullName, type);
+                StandardLog.Log(LogLevel.Error, 1, "", debugMessage, message);
             }
         }
 
@@ -239,7 +243,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                     return typeof(opd);
                 default:
                     // An unmapped type returns null. Activator.CreateInstance(null) then throws in
-                    // SetDicomData, and the catch there swallows it.
+                    // SetDicomData, and the catch there logs it.
                     return null;
             }
         }
@@ -318,21 +322,14 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             
             try
             {
-                // An empty source returns Failure before the destination is touched. A missing
-                // source file, however, is only detected by File.Copy, after any existing
-                // destination file has already been deleted.
+                // An empty source returns Failure before the destination is touched.
                 if (string.IsNullOrEmpty(sourceFile))
                 {
                     return Result.Failure;
                 }
-                // File.Copy without overwrite throws when the target exists, so the old file is
-                // removed first. This is not atomic: if the copy then fails, the destination no
-                // longer exists.
-                if ( File.Exists( destinationFile ) )
-                {
-                    File.Delete(destinationFile);
-                }
-                File.Copy(sourceFile, destinationFile);
+                // File.Copy overwrites an existing destination only once the source is open, so a
+                // failed copy leaves the registered file in place.
+                File.Copy(sourceFile, destinationFile, true);
                 returnValue = Result.Success;       
             }
             catch (Exception exp)

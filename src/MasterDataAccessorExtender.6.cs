@@ -255,9 +255,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                             if ((null != dataSourceList) && (0 < dataSourceList.Count))
                             {
                                 Dradevio.Platform.Frameworks.Datas.DataSource work = null;
-                                // This count is taken before the removal, so it is the number of
-                                // condition keys the set key had before the delete.
-                                workSetKeyNum = dataSourceList.Count;
                                 foreach (Dradevio.Platform.Frameworks.Datas.DataSource condDS in dataSourceList)
                                 {
                                     IConditionKeyNumber condkDS = condDS as IConditionKeyNumber;
@@ -275,6 +272,9 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                                 }
                                 if (null != work)
                                 {
+                                    // The count before the removal: the set key goes only when
+                                    // its last condition key is deleted.
+                                    workSetKeyNum = dataSourceList.Count;
                                     //削除
                                     dataSourceList.Remove(work);
                                 }

@@ -39,18 +39,20 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 
             // ######## iPhoto Dual and IQuBoy の共通マスターファイルを読み込む ########
             // iPhoto+の機能追加でマスターを丸ごと読み込む
-            var fstream = new FileStream(maskerFolderPath + "ExpSet.xml", FileMode.Open);
             var serializer = new XmlSerializer(typeof(ExpSetRoot));
             // The deserialized root is kept in _xmlExpSetRoot because SaveExpSetKeyInfo takes body
             // parts from it. A root element of an unexpected type yields null from "as", and the
             // loop below then throws.
-            _xmlExpSetRoot = serializer.Deserialize(fstream) as ExpSetRoot;
-            fstream.Close();
+            using (var fstream = new FileStream(maskerFolderPath + "ExpSet.xml", FileMode.Open))
+            {
+                _xmlExpSetRoot = serializer.Deserialize(fstream) as ExpSetRoot;
+            }
             ExpName exp = null;
-            fstream = new FileStream(maskerFolderPath + "ExpName.xml", FileMode.Open);
             serializer = new XmlSerializer(typeof(ExpName));
-            exp = serializer.Deserialize(fstream) as ExpName;
-            fstream.Close();
+            using (var fstream = new FileStream(maskerFolderPath + "ExpName.xml", FileMode.Open))
+            {
+                exp = serializer.Deserialize(fstream) as ExpName;
+            }
 
             _xmlExpName = exp;
             userMasterKeySet = CreateUserMasterKeySet();
@@ -124,12 +126,12 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                                     }
                                 }
 
-                                // An unmatched key is still added below as an empty
-                                // ConditionKeyNumber with no id, so it stays in the set, and
-                                // saving it later writes a file name of ".exp" alone.
+                                // An unmatched key is still added below, with its id but no
+                                // names, so saving it writes the same file name again.
                                 if (isFound == false)
                                 {
                                     Platform.Log.WarnFormat("ConditionKey is Not Found -> {0}", expKeyCode.ConditionKeyFileName);
+                                    conditionKeyNumber.ConditionKeyId = expKeyCode.ConditionKeyFileName.Replace(".exp", "");
                                 }
 
                                 // キーセットにコード番号リストを追加
@@ -562,10 +564,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                 // カテゴリ名の更新
                 ret = this.SetCategorySetKey(categoryName, categoryId);
             }
-
-            // The result of the add or rename is overwritten, so this method reports Success
-            // whatever that call returned.
-            ret = Result.Success;
 
             return ret;
         }

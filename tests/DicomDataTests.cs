@@ -128,6 +128,10 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender.Tests
                 Assert.Equal("read only", read.GetValue("0031100F"));
                 Assert.Equal((short)2, read.GetValue("00311000"));
                 Assert.Equal("new", Assert.Single(read.GetDataSourceList("00311020")).GetValue("name"));
+
+                // A source of another class than the type's cannot be merged, and says so in the log.
+                console.Extender.SaveDicomData(EnumNameListType.TYPE_B_BDY, "12", sent);
+                Assert.Contains("SetDicomData failed", console.Log.ToString());
             }
         }
 
@@ -213,7 +217,10 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender.Tests
                 Assert.Equal(Result.Success, extender.RegisterUserMasterItem(EnumNameListType.TYPE_A_GRD, "2", "4", false));
                 extender.GetDicomData(EnumNameListType.GridMaterialDefinition, "4", out read);
                 Assert.Equal("user grid", read.GetValue("00187041"));
-                Assert.Equal(Result.Failure, extender.RegisterUserMasterItem(EnumNameListType.TYPE_A_GRD, "9", "5", false));
+                // A missing source leaves the registered file in place.
+                Assert.Equal(Result.Failure, extender.RegisterUserMasterItem(EnumNameListType.TYPE_A_GRD, "9", "4", false));
+                extender.GetDicomData(EnumNameListType.GridMaterialDefinition, "4", out read);
+                Assert.Equal("user grid", read.GetValue("00187041"));
 
                 Assert.Equal(Result.Success, extender.RemoveRegisteredUserMasterItem(EnumNameListType.TYPE_A_GRD, "4"));
                 Assert.False(File.Exists(console.PathOf(Master + "Gmt/4.gmt")));

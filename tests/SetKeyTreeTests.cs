@@ -160,10 +160,14 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender.Tests
         {
             using (var console = LoadedConsole())
             {
+                // A condition key missing from ExpName.xml keeps its file name.
+                string names = console.PathOf(ExpFolder + "ExpName.xml");
+                File.WriteAllText(names, File.ReadAllText(names).Replace("1004", "1005"));
+                DataSource keySet;
+                console.Extender.GetExpSetKeyInfo(out keySet);
                 console.Extender.SetCategoryName("2", "Thorax");
 
                 Assert.Equal(Result.Success, console.Extender.SaveExpSetKeyInfo());
-                DataSource keySet;
                 console.Extender.GetExpSetKeyInfo(out keySet);
 
                 Assert.Equal(Loaded.Select(line => line.Replace("2 Chest", "2 Thorax")), Describe(console.Extender));
@@ -173,6 +177,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender.Tests
                 string saved = File.ReadAllText(console.PathOf(ExpFolder + "ExpSet.xml"));
                 Assert.Contains("<MappedCode>RIS181</MappedCode>", saved);
                 Assert.Contains("<ExpSetClassNumber>2</ExpSetClassNumber>", saved);
+                Assert.Contains(">1004.exp</ExpKeyCode>", saved);
             }
         }
 
@@ -361,6 +366,10 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender.Tests
 
                 extender.SetConditionKeyNumberList(conditionKeys.Reverse().ToArray(), "1", "1", "1", "2");
                 extender.DeleteConditionKey(new SetKeyInfo { OperationID = "1", BodyPartID = "1", GroupID = "1", SetKeyID = "1", ConditionKeyID = "1001" });
+                Assert.Equal(new[] { "1/1/1 Skull", "1/1/1/1 PA: 1002", "1/1/1/2 LAT: 1002,1001" }, Under(extender, "1/1/1"));
+
+                // An id the set key does not hold deletes nothing.
+                extender.DeleteConditionKey(new SetKeyInfo { OperationID = "1", BodyPartID = "1", GroupID = "1", SetKeyID = "1", ConditionKeyID = "9999" });
                 Assert.Equal(new[] { "1/1/1 Skull", "1/1/1/1 PA: 1002", "1/1/1/2 LAT: 1002,1001" }, Under(extender, "1/1/1"));
 
                 // The last condition key of a set key takes the set key with it.
