@@ -140,8 +140,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 					path += PATH_PPM;
 					break;
 				default:
-					path = null;
-					break;
+					return null;
 			}
 			// An empty MakerMaster segment still leaves the "/" separator, so a false flag yields
 			// a path ending in "/" rather than an unterminated folder name.

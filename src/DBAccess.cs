@@ -118,7 +118,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 			List<IImageAreaDetailForIpp> list = new List<IImageAreaDetailForIpp>();
 			try
 			{
-				OleDbDataReader oledbDataReader = this.OLEDBCommand.ExecuteReader();
+				using OleDbDataReader oledbDataReader = this.OLEDBCommand.ExecuteReader();
 				// Despite its name, this index reads EXPOSE_IMAGE_INFO_LID, which becomes
 				// OrderLID.
 				int indexPPSLid = oledbDataReader.GetOrdinal("EXPOSE_IMAGE_INFO_LID");
@@ -135,8 +135,8 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 					{
 						info.ImageHeader = null;
 
-						// GetInt32 throws on a null key id; the row is still added with the fields
-						// set before the failure.
+						// GetInt32 throws on a null key id; a row that fails part way is not
+						// added.
 						info.OrderLID = (uint)oledbDataReader.GetInt32(indexPPSLid);
 						info.ConditionKey = oledbDataReader.GetString(indexKeyCode);
 						// A null content time gives an empty string; otherwise the format gives
@@ -148,21 +148,18 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 						info.PatientNameSingle = oledbDataReader.GetValue(indexPatientSingle).ToString();
 						info.PatientNameIdeo = oledbDataReader.GetValue(indexPatientIdeo).ToString();
 						info.PatientNamePhono = oledbDataReader.GetValue(indexPatientPhono).ToString();
+						list.Add(info);
 					}
 					catch (Exception ex)
 					{
 						Platform.Log.Error(ex.Message);
 					}
-
-					// Every row read is added even if filling it failed part way.
-					list.Add(info);
 				}
 				oledbDataReader.Dispose();
 			}
 			catch (Exception ex)
 			{
-				// A failure here returns the rows read so far, possibly an empty list, and the
-				// reader is then not disposed.
+				// A failure here returns the rows read so far, possibly an empty list.
 				Platform.Log.Error(ex.Message);
 			}
 
