@@ -155,7 +155,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 						Platform.Log.Error(ex.Message);
 					}
 				}
-				oledbDataReader.Dispose();
 			}
 			catch (Exception ex)
 			{
