@@ -82,7 +82,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                             // The set keys are shifted before the group id changes, because
                             // OnMoveGroupSetKeyIds looks the group up by its current id. For
                             // example, with moveVariant 1 the set key "3" becomes "9".
-                            OnMoveGroupSetKeyIds(opSetKeyId, majorDivSetKeyId, key.GroupSetKeyId, 6 * moveVariant);
+                            OnMoveGroupSetKeyIds(opSetKeyId, majorDivSetKeyId, key.GroupSetKeyId, Max_SetKey_In_Group * moveVariant);
                             // For example, group "3" with moveVariant 1 becomes "4".
                             key.GroupSetKeyId = System.Convert.ToString(groupSetKeyId + moveVariant);
                         }
@@ -91,7 +91,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             }
 
             //移動元ページカウント数式生成
-            int setKeyGroupVariant = CalculateSetKeyVariant(group2, group1, 6);
+            int setKeyGroupVariant = CalculateSetKeyVariant(group2, group1, Max_SetKey_In_Group);
 
             //移動ページのSetKeyを含む、続くページのSetKeyのPage番号をずらす
             OnShiftGroupSetKeyIds(ref group1Ds, groupSetKeyId2, setKeyGroupVariant);
@@ -193,10 +193,10 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 
             // Pages are counted from zero, and page n holds ids n*6+1 to (n+1)*6. For example,
             // page 0 holds 1-6 and page 2 holds 13-18.
-            int page1Min = pageNo1 * 6 + 1;
-            int page1Max = (pageNo1 + 1) * 6;
-            int page2Min = pageNo2 * 6 + 1;
-            int pageMax = (pageNo2 + 1) * 6;
+            int page1Min = pageNo1 * Max_Groups_In_Page + 1;
+            int page1Max = (pageNo1 + 1) * Max_Groups_In_Page;
+            int page2Min = pageNo2 * Max_Groups_In_Page + 1;
+            int pageMax = (pageNo2 + 1) * Max_Groups_In_Page;
 
             int moveVariant = CalculateMoveVariant(pageNo1, pageNo2);
 
@@ -205,7 +205,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 
             // The six slots are paired in order: the k-th slot of the source page goes to the k-th
             // slot of the target page.
-            while(diffCounter < 6)
+            while(diffCounter < Max_Groups_In_Page)
             {
                    int move1;
                    int move2;

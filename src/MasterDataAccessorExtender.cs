@@ -97,18 +97,18 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             _fileExtensionList = new Dictionary<EnumNameListType, string>();
             // Each name list type maps to the extension of its per-key data file; IPP uses ".gmt"
             // for GRD rather than a name matching the type.
-            _fileExtensionList.Add(EnumNameListType.TYPE_B_BDY, ".bdy");
-            _fileExtensionList.Add(EnumNameListType.TYPE_A_CNT, ".cnt");
-            _fileExtensionList.Add(EnumNameListType.TYPE_C_EPM, ".epm");
-            _fileExtensionList.Add(EnumNameListType.TYPE_B_EXP, ".exp");
-            _fileExtensionList.Add(EnumNameListType.TYPE_B_FMT, ".fmt");
-            _fileExtensionList.Add(EnumNameListType.TYPE_A_GRD, ".gmt");
-            _fileExtensionList.Add(EnumNameListType.TYPE_B_HST, ".hst");
-            _fileExtensionList.Add(EnumNameListType.TYPE_A_IPP, ".ipp");
-            _fileExtensionList.Add(EnumNameListType.TYPE_B_LTR, ".ltr");
-            _fileExtensionList.Add(EnumNameListType.TYPE_A_OVR, ".ovr");
-            _fileExtensionList.Add(EnumNameListType.TYPE_B_ORN, ".orn");
-            _fileExtensionList.Add(EnumNameListType.TYPE_A_PRT, ".prt");
+            _fileExtensionList.Add(EnumNameListType.TYPE_B_BDY, ConstMasterFileData.EXT_BDY);
+            _fileExtensionList.Add(EnumNameListType.TYPE_A_CNT, ConstMasterFileData.EXT_CON);
+            _fileExtensionList.Add(EnumNameListType.TYPE_C_EPM, ConstMasterFileData.EXT_EPM);
+            _fileExtensionList.Add(EnumNameListType.TYPE_B_EXP, ConstMasterFileData.EXT_EXP);
+            _fileExtensionList.Add(EnumNameListType.TYPE_B_FMT, ConstMasterFileData.EXT_FIL);
+            _fileExtensionList.Add(EnumNameListType.TYPE_A_GRD, ConstMasterFileData.EXT_GRD);
+            _fileExtensionList.Add(EnumNameListType.TYPE_B_HST, ConstMasterFileData.EXT_HST);
+            _fileExtensionList.Add(EnumNameListType.TYPE_A_IPP, ConstMasterFileData.EXT_IPP);
+            _fileExtensionList.Add(EnumNameListType.TYPE_B_LTR, ConstMasterFileData.EXT_LAT);
+            _fileExtensionList.Add(EnumNameListType.TYPE_A_OVR, ConstMasterFileData.EXT_OLY);
+            _fileExtensionList.Add(EnumNameListType.TYPE_B_ORN, ConstMasterFileData.EXT_ORI);
+            _fileExtensionList.Add(EnumNameListType.TYPE_A_PRT, ConstMasterFileData.EXT_PRT);
             // The read and write type tables must be ready before SaveDicomData looks them up.
             InitTypeDictionary();
         }
@@ -270,7 +270,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                     // at least ten characters long; a date like "2020/01/02" becomes the folder
                     // "20200102" once the slashes are removed.
                     string createDate = imageAreaDetailsList[i].ExposedDateTime.Substring(0, 10);
-                    string ihdPath = "../Data/Header/" + createDate.Replace("/", "") + "/" + imageAreaDetailsList[i].OrderLID.ToString() + ".ihd";
+                    string ihdPath = ConstMasterFileData.ROOT_PATH + ConstMasterFileData.PATH_IHD + createDate.Replace("/", "") + "/" + imageAreaDetailsList[i].OrderLID.ToString() + ConstMasterFileData.EXT_IHD;
                     LoadIHDFile(ihdPath, out ecd);
                     imageAreaDetailsList[i].ImageHeader = ecd as IExposureConditionDetail;
 
@@ -543,7 +543,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         public Result SetExpMaster(string conditionKeyId, DataSource expMaster)
         {
             Result result = Result.Success;
-            string path = "..//Exp" + conditionKeyId + ".exp";
+            string path = "..//Exp" + conditionKeyId + ConstMasterFileData.EXT_EXP;
 
             // パスの存在チェック
             if (string.IsNullOrEmpty(conditionKeyId) || !System.IO.File.Exists(path))

@@ -116,7 +116,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                                     // Matching is by exact, case-sensitive string equality after
                                     // removing every ".exp" in the name, not only a trailing one.
                                     // The first matching entry in ExpName.xml wins.
-                                    if (xmlExp.CodeValue == expKeyCode.ConditionKeyFileName.Replace(".exp",""))
+                                    if (xmlExp.CodeValue == expKeyCode.ConditionKeyFileName.Replace(ConstMasterFileData.EXT_EXP, ""))
                                     {
                                         conditionKeyNumber.ConditionKeyId = xmlExp.CodeValue;
                                         conditionKeyNumber.ConditionKeyGroupName = xmlExp.CodeMeaning.GroupName;
@@ -131,7 +131,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                                 if (isFound == false)
                                 {
                                     Platform.Log.WarnFormat("ConditionKey is Not Found -> {0}", expKeyCode.ConditionKeyFileName);
-                                    conditionKeyNumber.ConditionKeyId = expKeyCode.ConditionKeyFileName.Replace(".exp", "");
+                                    conditionKeyNumber.ConditionKeyId = expKeyCode.ConditionKeyFileName.Replace(ConstMasterFileData.EXT_EXP, "");
                                 }
 
                                 // キーセットにコード番号リストを追加
@@ -408,7 +408,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                                                         // find the key in ExpName.xml, and this appends it
                                                         // again, so a loaded key round-trips to the same
                                                         // file name.
-                                                        expKeyCode.ConditionKeyFileName = condition.ConditionKeyId + ".exp";
+                                                        expKeyCode.ConditionKeyFileName = condition.ConditionKeyId + ConstMasterFileData.EXT_EXP;
                                                         // Registration order is renumbered from 1 within
                                                         // each set in list order, so any RegOrder read from
                                                         // the file is replaced by the current position;
