@@ -28,7 +28,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             List<IOperationSetKey> lstopeSetKey = new List<IOperationSetKey>();
 
             List<DataSource> lstDataSourceOpe =
-                ((DataSource)(_umKeySetParent)).GetDataSourceList("DataSourceOperationSetKey");
+                _umKeySetParent.GetDataSourceList("DataSourceOperationSetKey");
 
             if (lstDataSourceOpe != null && lstDataSourceOpe.Count != 0)
             {
@@ -112,7 +112,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             List<IOperationSetKey> lstallOpeSetKeysOrderedById =
                                                     allOpeSetKeysOrderedById.ToList<IOperationSetKey>();
 
-            List<DataSource> allOperationSetKeysDs = ((DataSource)(_umKeySetParent)).GetDataSourceList("DataSourceOperationSetKey");
+            List<DataSource> allOperationSetKeysDs = _umKeySetParent.GetDataSourceList("DataSourceOperationSetKey");
 
             DataSource tempMoveDs = null;
 
@@ -254,7 +254,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                         if (null != OpeSetKey)
                         {
 
-                            List<DataSource> allMajSetKeys = ((DataSource)(OpeSetKey)).GetDataSourceList("DataSourceMajorDivisionSetKey");
+                            List<DataSource> allMajSetKeys = OpeSetKey.GetDataSourceList("DataSourceMajorDivisionSetKey");
 
                             if (allMajSetKeys != null && allMajSetKeys.Count != 0)
                             {
@@ -310,7 +310,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                         if (null != OpeSetKey)
                         {
 
-                            List<DataSource> allMajSetKeys = ((DataSource)(OpeSetKey)).GetDataSourceList("DataSourceMajorDivisionSetKey");
+                            List<DataSource> allMajSetKeys = OpeSetKey.GetDataSourceList("DataSourceMajorDivisionSetKey");
 
                             if (allMajSetKeys != null && allMajSetKeys.Count != 0)
                             {
@@ -455,7 +455,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 
                         if (null != OpeSetKey)
                         {
-                            List<DataSource> allMajSetKeys = ((DataSource)(OpeSetKey)).GetDataSourceList("DataSourceMajorDivisionSetKey");
+                            List<DataSource> allMajSetKeys = OpeSetKey.GetDataSourceList("DataSourceMajorDivisionSetKey");
 
                             if (allMajSetKeys != null && allMajSetKeys.Count != 0)
                             {
@@ -518,7 +518,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 
                     if (null != OpeSetKey)
                     {
-                        List<DataSource> allMajSetKeys = ((DataSource)(OpeSetKey)).GetDataSourceList("DataSourceMajorDivisionSetKey");
+                        List<DataSource> allMajSetKeys = OpeSetKey.GetDataSourceList("DataSourceMajorDivisionSetKey");
 
                         if (allMajSetKeys != null && allMajSetKeys.Count != 0)
                         {
@@ -584,7 +584,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                             if (null != OpeSetKey)
                             {
 
-                                List<DataSource> allMajSetKeys = ((DataSource)(OpeSetKey)).GetDataSourceList("DataSourceMajorDivisionSetKey");
+                                List<DataSource> allMajSetKeys = OpeSetKey.GetDataSourceList("DataSourceMajorDivisionSetKey");
 
                                 if (allMajSetKeys != null && allMajSetKeys.Count != 0)
                                 {
@@ -635,7 +635,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             List<IOperationSetKey> allopeSetKeys = new List<IOperationSetKey>();
 
             List<DataSource> lstDataSourceOpe =
-                        ((DataSource)(_umKeySetParent)).GetDataSourceList("DataSourceOperationSetKey");
+                        _umKeySetParent.GetDataSourceList("DataSourceOperationSetKey");
 
             if (lstDataSourceOpe != null && lstDataSourceOpe.Count != 0)
             {

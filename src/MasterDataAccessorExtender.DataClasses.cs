@@ -771,7 +771,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         public void GetMasterNameInfoList(out DataSource masterNamesList)
         {
             // The list itself is returned, not a copy.
-            masterNamesList = (DataSource)this;
+            masterNamesList = this;
         }
 
         public void Add(string key, T masterNameInfo)

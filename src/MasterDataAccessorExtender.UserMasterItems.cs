@@ -34,11 +34,10 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                     setDataSource = Activator.CreateInstance(GetDicomTypeInfo(type)) as DataSource;
                 }
 
-                Dictionary<string, Type> basicTypeDic = null;
                 // Only keys listed for this master type in the write dictionary are copied. A type
                 // with no entry makes the indexer throw, and the catch below then logs it and ends
                 // the call with the target possibly unchanged or half filled.
-                basicTypeDic = _typeDictionaryList4Write[type];
+                Dictionary<string, Type> basicTypeDic = _typeDictionaryList4Write[type];
 
                 foreach( var key in basicTypeDic.Keys )
                 {

@@ -175,8 +175,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         private void DeSerailizeSubMaster(string makerMasterRootPath, string userMasterRootPath, out DataSource makerMasterNamesList, out DataSource userMastserNameList)
         {
 
-            ExamTagNameListSerializer<KeyName> serializer = null;
-            serializer = new ExamTagNameListSerializer<KeyName>(makerMasterRootPath, userMasterRootPath);
+            ExamTagNameListSerializer<KeyName> serializer = new ExamTagNameListSerializer<KeyName>(makerMasterRootPath, userMasterRootPath);
 
             GetSubNameInfoList(serializer.MakerNameList, out makerMasterNamesList);
             GetSubNameInfoList(serializer.UserNameList, out userMastserNameList);
@@ -220,15 +219,13 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                         break;
                     case EnumNameListType.TYPE_B_EXP://露光条件
 
-                        ExamTagNameListSerializer<ExpName> expSerializer = null;
-                        expSerializer = new ExamTagNameListSerializer<ExpName>(makerMasterRootPath, userMasterRootPath);
+                        ExamTagNameListSerializer<ExpName> expSerializer = new ExamTagNameListSerializer<ExpName>(makerMasterRootPath, userMasterRootPath);
 
                         GetExpNameInfoList(expSerializer.MakerNameList, out makerMasterNamesList);
                         GetExpNameInfoList(expSerializer.UserNameList, out userMastserNameList);
                         break;
                     case EnumNameListType.TYPE_A_IPP://IPP
-                        ExamTagNameListSerializer<IppName> ippSerializer = null;
-                        ippSerializer = new ExamTagNameListSerializer<IppName>(makerMasterRootPath, userMasterRootPath);
+                        ExamTagNameListSerializer<IppName> ippSerializer = new ExamTagNameListSerializer<IppName>(makerMasterRootPath, userMasterRootPath);
 
                         GetIppNameInfoList(ippSerializer.MakerNameList, out makerMasterNamesList);
                         GetIppNameInfoList(ippSerializer.UserNameList, out userMastserNameList);
@@ -336,7 +333,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                 expMasterNameInfo.ConditionKeyGroupName = expListData.CodeMeaning.GroupName;
                 expMasterNameInfo.ConditionKeyName = expListData.CodeMeaning.KeyName;
                 expMasterNameInfo.LinkedItemCount = 0;
-                expMasterNameInfo.RowState = (ExamTagRowState)ExamTagRowState.Clean;
+                expMasterNameInfo.RowState = ExamTagRowState.Clean;
 
                 // Entries are keyed by CodeValue, so each list needs distinct codes; here a
                 // duplicate throws and LoadMasterNamesLists returns Failure.
@@ -395,7 +392,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                 ippMasterNameInfo.ConditionKeyCodeDescription.DH = ippListData.CodeDescription.DH;
                 ippMasterNameInfo.ConditionKeyCodeDescription.Gamma = ippListData.CodeDescription.Gamma;
                 ippMasterNameInfo.LinkedItemCount = 0;
-                ippMasterNameInfo.RowState = (ExamTagRowState)ExamTagRowState.Clean;
+                ippMasterNameInfo.RowState = ExamTagRowState.Clean;
 
                 ippNameInfoList.Add(ippMasterNameInfo.ConditionKeyId, ippMasterNameInfo);
             }
@@ -424,7 +421,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 
                 // The stored description object is reused as it stands, so it must already be a
                 // CodeDescription or the cast throws.
-                ipp.CodeDescription = (CodeDescription)(object)ippMasterInfo.Value.ConditionKeyCodeDescription;
+                ipp.CodeDescription = (CodeDescription)ippMasterInfo.Value.ConditionKeyCodeDescription;
 
                 ippName.IppList.Add(ipp);
             }
@@ -479,8 +476,8 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             foreach (var info in source)
             {
                 Key key = new Key();
-                ((IKeyName)key).CodeValue = info.Key;
-                ((IKeyName)key).CodeMeaning = info.Value.ConditionKeyName;
+                key.CodeValue = info.Key;
+                key.CodeMeaning = info.Value.ConditionKeyName;
 
                 keyName.KeyList.Add(key);
             }

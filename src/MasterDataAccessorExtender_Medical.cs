@@ -47,14 +47,12 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             {
                 _xmlExpSetRoot = serializer.Deserialize(fstream) as ExpSetRoot;
             }
-            ExpName exp = null;
             serializer = new XmlSerializer(typeof(ExpName));
             using (var fstream = new FileStream(maskerFolderPath + "ExpName.xml", FileMode.Open))
             {
-                exp = serializer.Deserialize(fstream) as ExpName;
+                _xmlExpName = serializer.Deserialize(fstream) as ExpName;
             }
 
-            _xmlExpName = exp;
             userMasterKeySet = CreateUserMasterKeySet();
 
             // 処理終了時が帰りの処理
@@ -72,8 +70,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         private UserMasterKeySet CreateUserMasterKeySet()
         {
             ExpName exp = _xmlExpName;
-            IUserMasterKeySet userMasterKeySet = null;
-            userMasterKeySet = new UserMasterKeySet();
+            IUserMasterKeySet userMasterKeySet = new UserMasterKeySet();
             foreach (ExpSetCategory expSetCategory in _xmlExpSetRoot.ExpSetCategoryList)
             {
                 OperationSetKey operationSetKey = new OperationSetKey() 

@@ -114,14 +114,13 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         public static void ThrowException(string message)
         {
             // 例外メッセージをログ出力
-            string logString = message;
             // GetCurrentMethod names this method, so the logged function name is always
             // "ThrowException", never the caller's name.
             string logFunctionName = string.Format("[{0}] [{1}]"
                     , System.Reflection.MethodBase.GetCurrentMethod().Name
                     , "Exception");
 
-            Platform.StandardLog.Log(LogLevel.Error, 1, "", logFunctionName, logString);
+            Platform.StandardLog.Log(LogLevel.Error, 1, "", logFunctionName, message);
             throw new MasterDataAccessorExtenderException(message);
         }
         public static void ThrowException(string message, Exception inner)
