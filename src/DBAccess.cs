@@ -119,9 +119,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 			try
 			{
 				using OleDbDataReader oledbDataReader = this.OLEDBCommand.ExecuteReader();
-				// Despite its name, this index reads EXPOSE_IMAGE_INFO_LID, which becomes
-				// OrderLID.
-				int indexPPSLid = oledbDataReader.GetOrdinal("EXPOSE_IMAGE_INFO_LID");
+				int indexExposeImageInfoLid = oledbDataReader.GetOrdinal("EXPOSE_IMAGE_INFO_LID");
 				int indexKeyCode = oledbDataReader.GetOrdinal("EXPOSURE_KEY_CODE");
 				int indexContentAt = oledbDataReader.GetOrdinal("CONTENT_DATETIME");
 				int indexPatientSingle = oledbDataReader.GetOrdinal("PATIENT_NAME_SINGLE");
@@ -137,7 +135,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 
 						// GetInt32 throws on a null key id; a row that fails part way is not
 						// added.
-						info.OrderLID = (uint)oledbDataReader.GetInt32(indexPPSLid);
+						info.OrderLID = (uint)oledbDataReader.GetInt32(indexExposeImageInfoLid);
 						info.ConditionKey = oledbDataReader.GetString(indexKeyCode);
 						// A null content time gives an empty string; otherwise the format gives
 						// text like "2020/01/31 14:05:09".

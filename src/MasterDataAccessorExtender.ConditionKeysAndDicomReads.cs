@@ -77,9 +77,9 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             // The rest of the method assumes the variant is either -1 or some other step. A value
             // of -1 selects ascending processing; anything else selects descending.
             iVariant = CalculateMoveVariant(iSetKey1, iSetKey2);
-            // Only keys whose number lies between EndSetKeyID and StartSetKeyID, both ends
+            // Only keys whose number lies between StartSetKeyID and EndSetKeyID, both ends
             // included, are renumbered below.
-            GetMoveStartEndSetKeyID(out StartSetKeyID, out EndSetKeyID, iSetKey1, iSetKey2);
+            GetMoveStartEndSetKeyID(out EndSetKeyID, out StartSetKeyID, iSetKey1, iSetKey2);
 
             //ＳｅｔＫＥＹ数値一覧を取得する
             GetSetKeyNumberList(out setKeyNumberList,
@@ -105,7 +105,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             {
                 int currentSetKeyId = Convert.ToInt32(num.SetKeyId);
                 // Keys outside the range keep their numbers.
-                if ((currentSetKeyId >= EndSetKeyID) && (currentSetKeyId <= StartSetKeyID))
+                if ((currentSetKeyId >= StartSetKeyID) && (currentSetKeyId <= EndSetKeyID))
                 {
                     // This match is by string, so the stored id must be the same text as setKey1,
                     // not just the same number. The moved key is held back so that it is not

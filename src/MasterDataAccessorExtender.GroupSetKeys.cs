@@ -44,12 +44,11 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             IMajorDivisionSetKey[] majorDiVSetKeyArry;
             GetMajorDivisionSetKeyList(out majorDiVSetKeyArry, opSetKeyId);
 
-            int enumeratorPrevStepIndex = 0;
-            int moveNext = 0;
+            int majorDivSetKeyStartId = 0;
+            int majorDivSetKeyEndId = 0;
             // The start and end of the renumbering range come from the source and destination
-            // keys; the renumbering loop relies on enumeratorPrevStepIndex being the lower bound
-            // and moveNext the upper bound.
-            GetMoveStartEndSetKeyID(out moveNext, out enumeratorPrevStepIndex, majorDivSetKey1, majorDivSetKey2);
+            // keys.
+            GetMoveStartEndSetKeyID(out majorDivSetKeyEndId, out majorDivSetKeyStartId, majorDivSetKey1, majorDivSetKey2);
             //変更対象部位を取得
             GetMajorDivisionSetKeyDataSource(out bodyPart1DS, opSetKeyId, mjrDivisionSetKeyId1);
 
@@ -71,7 +70,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                 int setKey = Convert.ToInt32(movingBodyPartObject.MajorDivisionSetKeyId);
                 // Only set keys inside the range reported by GetMoveStartEndSetKeyID are
                 // renumbered; the moved key itself is handled separately after the loop.
-                if (setKey >= enumeratorPrevStepIndex && setKey <= moveNext)
+                if (setKey >= majorDivSetKeyStartId && setKey <= majorDivSetKeyEndId)
                 {
                     if (movingBodyPartObject.MajorDivisionSetKeyId != mjrDivisionSetKeyId1)
                     {

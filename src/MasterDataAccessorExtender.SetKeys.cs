@@ -44,7 +44,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             // they are equal. It sets the sort order and the step applied to the source id.
             int moveVariant = CalculateMoveVariant(group1, group2);
 
-            GetMoveStartEndSetKeyID(out setKeyGroupLow, out setKeyGroupHigh, group1, group2);
+            GetMoveStartEndSetKeyID(out setKeyGroupHigh, out setKeyGroupLow, group1, group2);
 
             //昇順に並び替え
             List<IGroupSetKey> groupSetKeys = groupSetKeyData.ToList();
@@ -71,9 +71,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                 {
                     int groupSetKeyId = System.Convert.ToInt32(key.GroupSetKeyId);
 
-                    // The lower bound of this check is setKeyGroupHigh and the upper bound is
-                    // setKeyGroupLow, as GetMoveStartEndSetKeyID filled them.
-                    if (groupSetKeyId >= setKeyGroupHigh && groupSetKeyId <= setKeyGroupLow)
+                    if (groupSetKeyId >= setKeyGroupLow && groupSetKeyId <= setKeyGroupHigh)
                     {
                         // Every key in range except the moved one is changed. Its set keys
                         // shift by 6 × moveVariant, and then its own id shifts by moveVariant.

@@ -35,7 +35,7 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             // ユーザーキーセット情報
             IUserMasterKeySet userMasterKeySet = null;
 
-            string maskerFolderPath = ConstMasterFileData.GetMasterDataPath(EnumNameListType.ExpSetFileNameList, true);
+            string masterFolderPath = ConstMasterFileData.GetMasterDataPath(EnumNameListType.ExpSetFileNameList, true);
 
             // ######## iPhoto Dual and IQuBoy の共通マスターファイルを読み込む ########
             // iPhoto+の機能追加でマスターを丸ごと読み込む
@@ -43,12 +43,12 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             // The deserialized root is kept in _xmlExpSetRoot because SaveExpSetKeyInfo takes body
             // parts from it. A root element of an unexpected type yields null from "as", and the
             // loop below then throws.
-            using (var fstream = new FileStream(maskerFolderPath + "ExpSet.xml", FileMode.Open))
+            using (var fstream = new FileStream(masterFolderPath + "ExpSet.xml", FileMode.Open))
             {
                 _xmlExpSetRoot = serializer.Deserialize(fstream) as ExpSetRoot;
             }
             serializer = new XmlSerializer(typeof(ExpName));
-            using (var fstream = new FileStream(maskerFolderPath + "ExpName.xml", FileMode.Open))
+            using (var fstream = new FileStream(masterFolderPath + "ExpName.xml", FileMode.Open))
             {
                 _xmlExpName = serializer.Deserialize(fstream) as ExpName;
             }
@@ -449,12 +449,12 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                 // 何かマスター情報が残っていたら保存をする
                 if (null != expSetRoot)
                 {
-                    string maskerFolderPath = ConstMasterFileData.GetMasterDataPath(EnumNameListType.ExpSetFileNameList, true);
+                    string masterFolderPath = ConstMasterFileData.GetMasterDataPath(EnumNameListType.ExpSetFileNameList, true);
 
                     // FileMode.Create truncates ExpSet.xml before serializing, so a failure inside
                     // Serialize leaves the file partly written. The stream is not disposed on an
                     // exception.
-                    var fstream = new FileStream(maskerFolderPath + "ExpSet.xml", FileMode.Create);
+                    var fstream = new FileStream(masterFolderPath + "ExpSet.xml", FileMode.Create);
                     var serializer = new XmlSerializer(typeof(ExpSetRoot));
                     serializer.Serialize(fstream, expSetRoot);
                     fstream.Close();
