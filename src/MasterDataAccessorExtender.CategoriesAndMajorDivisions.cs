@@ -25,8 +25,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         {
             Result res = Result.InvalidArgument;
 
-            List<IOperationSetKey> lstopeSetKey = new List<IOperationSetKey>();
-
             List<DataSource> lstDataSourceOpe =
                 _umKeySetParent.GetDataSourceList("DataSourceOperationSetKey");
 
@@ -90,9 +88,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 
             //interface for dataset key
             IOperationSetKey opeSetKey = null;
-
-            //to keep the moved dataset 
-            DataSource moveDs = null;
 
             //to fimd whether the target index is greater than source index or not
             int iGreaterThanSource = CalculateMoveVariant(tabItemSourceId, tabItemTargetId);
@@ -497,10 +492,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         {
             bool ifDoesnotExist = true;
 
-            Result res = Result.InvalidArgument;
-
-            List<IMajorDivisionSetKey> lstmajSetKeys = new List<IMajorDivisionSetKey>();
-
             List<IOperationSetKey> allopeSetKeys = GetAllOpe();
 
             // An empty or missing category list returns Failed rather than New, and callers treat
@@ -560,8 +551,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         public Result DeleteMajorDivisionSetKey(string opSetKeyId, string mjrDivisionSetKeyId)
         {
             Result res = Result.InvalidArgument;
-
-            List<IMajorDivisionSetKey> lstmajSetKeys = new List<IMajorDivisionSetKey>();
 
             List<IOperationSetKey> allopeSetKeys = GetAllOpe();
 
@@ -631,8 +620,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         public Result DeleteCategoryList(string opSetKeyId)
         {
             Result res = Result.InvalidArgument;
-
-            List<IOperationSetKey> allopeSetKeys = new List<IOperationSetKey>();
 
             List<DataSource> lstDataSourceOpe =
                         _umKeySetParent.GetDataSourceList("DataSourceOperationSetKey");

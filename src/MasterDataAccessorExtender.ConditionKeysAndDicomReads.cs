@@ -236,8 +236,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             int workSetKeyNum = 0;
             Result ret = Result.NullReferenceError;
 
-            List<IConditionKeyNumber> lstCondkN = new List<IConditionKeyNumber>();
-
             //ＳｅｔＫＥＹ数値一覧を取得する
             ISetKeyNumber[] setKeyNumberList;
             GetSetKeyNumberList(out setKeyNumberList, OpSetKey, BodySetKey, GroupKey);
@@ -409,7 +407,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         public Result GetDicomData(EnumNameListType type, string itemKey, out Dradevio.Platform.Frameworks.Datas.DataSource dataSource)
         {
             dataSource = null;
-            string dicomFilePath = ConstMasterFileData.GetMasterDataPath(type, true, false, false);
             
             // Each category is read as its own data type. ImageProcessyDefinition and
             // SpineNumberConfirmationDefinition both read as opd.

@@ -29,7 +29,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         public Result MajorDivisionSetKeyMove(string mjrDivisionSetKeyId1, string mjrDivisionSetKeyId2, string opSetKeyId)
         {
             Result ret = Result.Failure;
-            IMajorDivisionSetKey majorDivSetKeyMovingItem;
 
             DataSource bodyPart1DS;
 
@@ -192,8 +191,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             bodyPart1Ds = null;
             Result ret = Result.Failure;
 
-            List<IMajorDivisionSetKey> bodyPartSetKeys = new List<IMajorDivisionSetKey>();
-
             List<IOperationSetKey> opsetKeys = GetAllOpe();
 
             if (opsetKeys != null && 0 < opsetKeys.Count)
@@ -312,8 +309,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             Result ret = Result.Failure;
 
 
-            List<IGroupSetKey> groups = new List<IGroupSetKey>();
-
             IMajorDivisionSetKey[] majorDivSetKeyList;
 
             GetMajorDivisionSetKeyList(out majorDivSetKeyList, opSetKeyId);
@@ -369,8 +364,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             setKeyName = null;
             string groupName = null;
             Result ret = Result.Failure;
-
-            List<IGroupSetKey> groups = new List<IGroupSetKey>();
 
             IGroupSetKey[] groupSetKeyList;
 
@@ -508,7 +501,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         {
 
             Result ret = Result.Failure;
-            List<IGroupSetKey> addNewGroupSetKey = new List<IGroupSetKey>();
             IMajorDivisionSetKey[] majorDivSetKeyList;
             // The parent body part is created with an empty name first so that the group always
             // has somewhere to go.
@@ -558,8 +550,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         public Result DeleteGroupSetKey(string opSetKeyId, string majorDivSetKeyId, string groupSetKeyId)
         {
             Result ret = Result.Failure;
-
-            List<IGroupSetKey> delGroupSetKey = new List<IGroupSetKey>();
 
             IMajorDivisionSetKey[] majorDivSetKeyList;
 
@@ -625,9 +615,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         {
             //新規の場合
             bool res = true;
-            Result ret = Result.Failure;
-
-            List<IGroupSetKey> checkListGroupSetKey = new List<IGroupSetKey>();
 
             IMajorDivisionSetKey[] majorDivArry;
 

@@ -21,8 +21,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         {
             Result result = Result.Failure;
 
-            List<IGroupSetKey> group2Datas = new List<IGroupSetKey>();
-
             DataSource group1Ds = null;
 
             int setKeyGroupHigh = 0;
@@ -114,7 +112,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             Result result = Result.Failure;
 
             List<DataSource> list;
-            DataSource ds;
             IGroupSetKey groupSetKey;
             MajorDivisionSetKey majorDivisionSetKey;
 
@@ -174,19 +171,11 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         {
             Result result = Result.Failure;
 
-            List<IGroupSetKey> group1Datas = new List<IGroupSetKey>();
-            List<IGroupSetKey> group2Datas = new List<IGroupSetKey>();
-
-            int setKeyGroupHigh = 0;
-            int setKeyGroupLow = 0;
-
             //ページ番号×6の数字を取得
             IGroupSetKey[] groupSetKeyData;
             GetGroupSetKeyList(out groupSetKeyData, opSetKeyId, majorDivSetKeyId);
 
-            // diff and diffCounter are not tied together. The loop below always runs exactly six
-            // times, once for each key slot on a page.
-            int diff = System.Math.Abs(pageNo1 - pageNo2);
+            // The loop below always runs exactly six times, once for each key slot on a page.
             int diffCounter = 0;
 
             // Pages are counted from zero, and page n holds ids n*6+1 to (n+1)*6. For example,
@@ -197,9 +186,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             int pageMax = (pageNo2 + 1) * Max_Groups_In_Page;
 
             int moveVariant = CalculateMoveVariant(pageNo1, pageNo2);
-
-            // Not read afterwards.
-            int prevPageMin = page2Min;
 
             // The six slots are paired in order: the k-th slot of the source page goes to the k-th
             // slot of the target page.
@@ -321,8 +307,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         {
             Result result = Result.Failure;
 
-            // 対象GroupSetKeyリスト
-            List<IGroupSetKey> list = new List<IGroupSetKey>();
             IGroupSetKey[] gsList;
             bool newFlag = true;
 
@@ -409,8 +393,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 
             ISetKeyNumber[] list;
 
-            IGroupSetKey[] ua;
-
             GetSetKeyNumberList(out list, opSetKeyId, majorDivSetKeyId, groupSetKeyId);
 
             // The name is changed in place through the array from GetSetKeyNumberList. Nothing is
@@ -443,9 +425,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         {
             Result result = Result.Failure;
 
-            // 対象GroupSetKeyリスト
-            List<IGroupSetKey> list = new List<IGroupSetKey>();
-            DataSource ds1 = null;
             IGroupSetKey[] gsList;
 
             //業種/業態/ページNoを指定してGroup(SetKey)を取得
@@ -605,9 +584,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         {
             Result result = Result.Failure;
 
-            // 戻りのデータ
-            List<IGroupSetKey> list1 = new List<IGroupSetKey>();
-
             // SetKeyNumber
             IGroupSetKey[] gsList;
 
@@ -680,9 +656,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         /// <returns>New：未登録、Existing：登録済、Failed：グループ取得不可</returns>
         public eCreateType IsSetKeyExists(string setKeyNo, string opSetKeyId, string majorDivSetKeyId, string groupSetKeyId)
         {
-            // 戻りのデータ
-            List<IGroupSetKey> retList = new List<IGroupSetKey>();
-
             IGroupSetKey[] gsList;
 
             //業種/業態/ページNoを指定してGroup(SetKey)を取得

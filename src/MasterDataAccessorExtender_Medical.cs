@@ -257,8 +257,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                                                 List<DataSource> dataSourceConditionKeyNumberList = dataSourceSetKeyNumber.GetDataSourceList("DataSourceConditionKeyNumber");
                                                 if (null != dataSourceConditionKeyNumberList)
                                                 {
-                                                    // registeedOrder is never incremented or read here.
-                                                    int registeedOrder = 1;
                                                     foreach (DataSource dataSourceConditionKeyNumber in dataSourceConditionKeyNumberList)
                                                     {
                                                         IConditionKeyNumber condition = dataSourceConditionKeyNumber as IConditionKeyNumber;
@@ -309,7 +307,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             {
                 ExpSetRoot expSetRoot = new ExpSetRoot();
                 List<ExpSetCategory> expSetCategoryList = new List<ExpSetCategory>();
-                List<IOperationSetKey> operationSetKeyList = new List<IOperationSetKey>();
                 // 大分類の一覧を取得する
                 List<DataSource> dataSourceOperationSetKeyList = _umKeySetParent.GetDataSourceList("DataSourceOperationSetKey");
                 if (dataSourceOperationSetKeyList != null && dataSourceOperationSetKeyList.Count != 0)
@@ -578,7 +575,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
             string operationSetKeyName = null;
             Result ret = Result.Failure;
 
-            var operationSets = new List<IOperationSetKey>();
             // A null _umKeySetParent throws here; the key set must be loaded first.
             List<DataSource> dataSourceOperationList = _umKeySetParent.GetDataSourceList("DataSourceOperationSetKey");
             if (dataSourceOperationList != null && dataSourceOperationList.Count != 0)
