@@ -289,8 +289,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
 
             Result res = Result.InvalidArgument;
 
-            List<IMajorDivisionSetKey> lstmajSetKeys = new List<IMajorDivisionSetKey>();
-
             List<IOperationSetKey> allopeSetKeys = GetAllOpe();
 
             if (allopeSetKeys != null && allopeSetKeys.Count != 0)
@@ -379,8 +377,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         {
             Result res = Result.InvalidArgument;
 
-            List<IMajorDivisionSetKey> lstmajSetKeys = new List<IMajorDivisionSetKey>();
-
             List<IOperationSetKey> allopeSetKeys = null;
 
             // A missing category is created first with an empty name. Adding a division to an
@@ -434,8 +430,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
         {
 
             Result res = Result.InvalidArgument;
-
-            List<IMajorDivisionSetKey> lstmajSetKeys = new List<IMajorDivisionSetKey>();
 
             List<IOperationSetKey> allopeSetKeys = GetAllOpe();
 

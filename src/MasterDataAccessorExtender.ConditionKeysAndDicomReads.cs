@@ -143,7 +143,6 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                                                 string setKey)
         {
             Result ret = Result.NullReferenceError;
-            List<IConditionKeyNumber> lstCondkN = new List<IConditionKeyNumber>();
             //ＳｅｔＫＥＹ数値一覧を取得する
             ISetKeyNumber[] setKeyNumberList;
             // Only the first set key whose id equals setKey receives the new list. If nothing
@@ -158,11 +157,9 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                         SetKeyNumber ds = numDS as SetKeyNumber;
                         if (null != ds)
                         {
-                            List<Dradevio.Platform.Frameworks.Datas.DataSource> cOndKeydsList = ds.GetDataSourceList("DataSourceConditionKeyNumber");
                             // All existing condition keys are dropped first, so the stored list
                             // ends up equal to conditionKeyList in its order.
                             ds.RemoveAllDataSource("DataSourceConditionKeyNumber");
-                            List<Dradevio.Platform.Frameworks.Datas.DataSource> DSList = new List<Dradevio.Platform.Frameworks.Datas.DataSource>();
                             foreach (IConditionKeyNumber numberds in conditionKeyList)
                             {
                                 // Each entry is stored as a new ConditionKeyNumber holding only
@@ -171,15 +168,13 @@ namespace Dradevio.Consoles.DataAccessors.MasterDataAccessorExtender
                                 CondK.ConditionKeyId = numberds.ConditionKeyId;
                                 CondK.ConditionKeyGroupName = numberds.ConditionKeyGroupName;
                                 CondK.ConditionKeyName = numberds.ConditionKeyName;
-                                Dradevio.Platform.Frameworks.Datas.DataSource parentDS = CondK;
-                                ds.AddDataSource("DataSourceConditionKeyNumber", parentDS);
+                                ds.AddDataSource("DataSourceConditionKeyNumber", CondK);
                             }
                         }
                         break;
                     }
                 }
             }
-            conditionKeyList = lstCondkN.ToArray();
             ret = Result.Success;
             return ret;
         }
